@@ -14,7 +14,7 @@ namespace VallaRel.Webservice
 {
     class Webservice
     {
-        private const string ENDPOINT_URL = "https://api.clubhouse-app.example/api/v1/";
+        private static readonly string ENDPOINT_URL = Environment.GetEnvironmentVariable("VALLAREL_API_URL") ?? "https://api.clubhouse-app.example/api/v1/";
         private const string CONTENT_TYPE_JSON = "application/json";
         private HttpClient httpClient;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using VallaRel.DependencyServiceInterface;
 using VallaRel.Model;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

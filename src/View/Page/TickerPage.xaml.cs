@@ -6,7 +6,6 @@ using VallaRel.Webservice;
 using VallaRel.Webservice.Exception;
 using VallaRel.Webservice.Model;
 using VallaRel.Webservice.Response;
-using VallaRel.WelcomePages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
