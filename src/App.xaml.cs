@@ -61,7 +61,7 @@ namespace VallaRel
                 {
                     MasterDetailView mdLayout = (MasterDetailView) Application.Current.MainPage;
 
-                    if (mdLayout.Detail == null || !(mdLayout.Detail is TickerPage))
+                    if (!(mdLayout.Detail is NavigationPage navigationPage && navigationPage.CurrentPage is TickerPage))
                     {
                         StartApplicationWithTickerView();
                     }
