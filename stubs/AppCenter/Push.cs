@@ -1,5 +1,6 @@
 // Stand-in for Microsoft.AppCenter.Push (not served here): the push switch and the event that
-// brings a notification to the app. Deliver is the way in that the push service would use.
+// brings a notification to the app. Deliver is the way in that the push service would use. The
+// switch is kept while the program runs.
 using System;
 using System.Threading.Tasks;
 

@@ -40,10 +40,10 @@ namespace ConsolePlatform
         /// <summary>
         /// Starts the app and prints its first screen.
         /// </summary>
-        public string LoadApplication(Application application)
+        public void LoadApplication(Application application)
         {
             application.SendStart();
-            return Settle();
+            Settle();
         }
 
         /// <summary>
@@ -59,19 +59,19 @@ namespace ConsolePlatform
         }
 
         /// <summary>
-        /// Runs one command on the main thread and returns the screen it leaves, once the app is
-        /// idle.
+        /// Runs one command on the main thread and prints the screen it leaves, once the app is
+        /// idle, or one line saying why it can't.
         /// </summary>
-        public string Execute(string line)
+        public void Execute(string line)
         {
             string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
             string error = words.Length == 0 ? "type a command" : Command(words[0], words.Skip(1).ToArray(), line.Trim());
             if (error != null)
             {
                 Console.WriteLine("? " + error + " (help lists the commands)");
-                return error;
+                return;
             }
-            return Settle();
+            Settle();
         }
 
         public void Dispose()
@@ -164,9 +164,9 @@ namespace ConsolePlatform
         }
 
         /// <summary>
-        /// Runs the app until it is idle, then prints the screen and returns it.
+        /// Runs the app until it is idle, then prints the screen.
         /// </summary>
-        private string Settle()
+        private void Settle()
         {
             ShowPages();
             mainThread.RunUntilIdle(ShowPages);
@@ -179,9 +179,7 @@ namespace ConsolePlatform
                 lines.Add("tabs: " + string.Join(" | ", tabs.Children.Select((page, index) => page == Top ? "[" + (index + 1) + " " + page.Title + "]" : (index + 1) + " " + page.Title)));
             }
             lines.AddRange(Screen.Lines(Top));
-            string screen = string.Join(Environment.NewLine, lines);
-            Console.WriteLine(screen);
-            return screen;
+            lines.ForEach(Console.WriteLine);
         }
 
         /// <summary>

@@ -21,6 +21,10 @@ namespace ConsolePlatform
 
         public bool IsInvokeRequired => Thread.CurrentThread != mainThread.Thread;
 
+        /// <summary>
+        /// The head stands where a phone's main activity does, so platform-specific values of the
+        /// XAML are Android's.
+        /// </summary>
         public string RuntimePlatform => Device.Android;
 
         public OSAppTheme RequestedTheme => OSAppTheme.Light;

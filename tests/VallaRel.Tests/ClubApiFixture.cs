@@ -26,17 +26,17 @@ namespace VallaRel.Tests
             url = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             Environment.SetEnvironmentVariable("VALLAREL_API_URL", url + "/api/v1/");
-            Start(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
+            Start();
         }
 
         /// <summary>
-        /// Serves the given data, from a file of its own. Started and stopped off the app's main
-        /// thread, whose queue does not run meanwhile.
+        /// Serves the given data, else the stand-in's data file, from a file of its own. Started
+        /// and stopped off the app's main thread, whose queue does not run meanwhile.
         /// </summary>
-        public void Start(string data)
+        public void Start(string data = null)
         {
             string file = Path.GetTempFileName();
-            File.WriteAllText(file, data);
+            File.WriteAllText(file, data ?? File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
             api = ClubApi.ClubApi.Create(new[] { "--urls", url, "--data", file, "--Logging:LogLevel:Default=Warning" });
             Task.Run(() => api.StartAsync()).Wait();
         }

@@ -1,4 +1,3 @@
-using System.IO;
 using System;
 using Xunit;
 
@@ -26,7 +25,7 @@ namespace VallaRel.Tests
             finally
             {
                 api.Stop();
-                api.Start(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
+                api.Start();
             }
         }
 
@@ -41,7 +40,7 @@ namespace VallaRel.Tests
             }
             finally
             {
-                api.Start(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
+                api.Start();
             }
         }
 

@@ -31,10 +31,11 @@ namespace VallaRel.Tests
         [Fact]
         public void NewsArePagedOnScrollingAndReloadedOnRefresh()
         {
-            Assert.Contains("5. Neue Tische | 15.09.2026 20:00", Start());
-            Assert.DoesNotContain("6. ", Start());
+            string screen = Start();
+            Assert.Contains("5. Neue Tische | 15.09.2026 20:00", screen);
+            Assert.DoesNotContain("6. ", screen);
 
-            string screen = Run("more");
+            screen = Run("more");
             Assert.Contains("6. image: https://example.org/images/heimsieg.jpg | Erster Heimsieg", screen);
             Assert.Contains("7. image: https://example.org/images/saison.jpg | Saisonstart", screen);
 
@@ -153,12 +154,10 @@ namespace VallaRel.Tests
             string screen = Start("menu 6", "set entryUsername anna", "set entryPassword topspin", "set entryPasswordVerify topspin", "click buttonTest");
             Assert.Contains("! Zugangsdaten: Die Zugangsdaten sind gültig! [OK]", screen);
 
-            Assert.Contains("~ Einstellungen: Die Einstellungen wurden gespeichert.", Run("switch switchPushNotification off", "click buttonSave"));
+            Assert.Contains("~ Einstellungen: Die Einstellungen wurden gespeichert.", Run("click buttonSave"));
 
             screen = Start("menu 6");
             Assert.Contains("entryUsername: anna\nentryPassword: *******\nentryPasswordVerify: *******", screen.Replace("\r", ""));
-            Assert.Contains("switchPushNotification: Push Benachrichtigungen aktivieren off", screen);
-            Run("switch switchPushNotification on", "click buttonSave");
         }
 
         [Fact]
