@@ -109,8 +109,8 @@ namespace ConsolePlatform
                     return null;
                 case "tap" when list != null:
                     return Tap(list, number);
-                case "more" when list != null && Screen.Cells(list).Count > 0:
-                    list.SendCellAppearing(Screen.Cells(list).Last().Cell);
+                case "more" when list != null && Screen.Cells(list).LastOrDefault().Cell is Cell last:
+                    list.SendCellAppearing(last);
                     return null;
                 case "refresh" when list != null && list.IsPullToRefreshEnabled && list.IsEnabled:
                     list.BeginRefresh();
