@@ -3,6 +3,7 @@ using System.IO;
 using System.Threading;
 using ConsolePlatform;
 using VallaRel.Console;
+using Xamarin.Forms;
 using Xunit;
 
 namespace VallaRel.Tests
@@ -26,6 +27,11 @@ namespace VallaRel.Tests
             this.api = api;
             System.Console.SetOut(output);
         }
+
+        /// <summary>
+        /// The page shown in the drawer's detail.
+        /// </summary>
+        protected static Page CurrentPage => ((NavigationPage)((MasterDetailPage)Application.Current.MainPage).Detail).CurrentPage;
 
         protected void SaveAccount(string username, string password)
         {

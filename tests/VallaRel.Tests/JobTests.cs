@@ -60,9 +60,8 @@ namespace VallaRel.Tests
         public void NewsDetailWithoutImageCollapsesTheImageRow()
         {
             Start("tap 5");
-            var page = (Xamarin.Forms.Page)((NavigationPage)((MasterDetailPage)Application.Current.MainPage).Detail).CurrentPage;
 
-            Assert.Equal(0, page.FindByName<Grid>("DataGrid").RowDefinitions[0].Height.Value);
+            Assert.Equal(0, CurrentPage.FindByName<Grid>("DataGrid").RowDefinitions[0].Height.Value);
         }
 
         [Fact]
@@ -116,8 +115,7 @@ namespace VallaRel.Tests
             Assert.Contains("Jan Kersten | 1712 | 1700 | +12", screen);
             Assert.Contains("Tim Wellmann | 1650 | 1653 | -3", screen);
             Assert.Contains("Paul Bongers | 1420 | 1420 | 0", screen);
-            var page = ((NavigationPage)((MasterDetailPage)Application.Current.MainPage).Detail).CurrentPage;
-            var labels = Screen.Elements(page).OfType<Label>().ToList();
+            var labels = Screen.Elements(CurrentPage).OfType<Label>().ToList();
             Assert.Equal(Color.Green, labels.Single(label => label.Text == "+12").TextColor);
             Assert.Equal(Color.Red, labels.Single(label => label.Text == "-3").TextColor);
             Assert.Equal(Color.Black, labels.Single(label => label.Text == "0").TextColor);
