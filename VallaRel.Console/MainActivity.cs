@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using ConsolePlatform;
+using Microsoft.AppCenter;
 using Plugin.Toasts;
 using Xamarin.Forms;
 
@@ -13,15 +14,17 @@ namespace VallaRel.Console
     {
         public static void Main()
         {
-            string propertiesFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "VallaRel", "properties.json");
-            Load(propertiesFile).Run(System.Console.In);
+            string dataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "VallaRel");
+            Load(Path.Combine(dataFolder, "properties.json"), Path.Combine(dataFolder, "appcenter.txt")).Run(System.Console.In);
         }
 
         /// <summary>
-        /// Sets up the platform and loads the app; the saved settings live in propertiesFile.
+        /// Sets up the platform and loads the app; the saved settings live in propertiesFile, the
+        /// AppCenter SDK's install id and push switch in appCenterFile.
         /// </summary>
-        public static Platform Load(string propertiesFile)
+        public static Platform Load(string propertiesFile, string appCenterFile)
         {
+            AppCenter.StorageFile = appCenterFile;
             var platform = new Platform(propertiesFile);
             DependencyService.Register<IToastNotificator, ToastNotification>();
             platform.LoadApplication(new App());

@@ -1,6 +1,6 @@
 // Stand-in for Microsoft.AppCenter.Push (not served here): the push switch and the event that
 // brings a notification to the app. Deliver is the way in that the push service would use. The
-// switch is kept while the program runs.
+// switch is kept with the install id in AppCenter.StorageFile.
 using System;
 using System.Threading.Tasks;
 
@@ -15,18 +15,16 @@ namespace Microsoft.AppCenter.Push
 
     public static class Push
     {
-        private static bool enabled = true;
-
         public static event EventHandler<PushNotificationReceivedEventArgs> PushNotificationReceived;
 
         public static Task<bool> IsEnabledAsync()
         {
-            return Task.FromResult(enabled);
+            return Task.FromResult(AppCenter.PushEnabled);
         }
 
         public static Task SetEnabledAsync(bool isEnabled)
         {
-            enabled = isEnabled;
+            AppCenter.PushEnabled = isEnabled;
             return Task.CompletedTask;
         }
 
@@ -36,7 +34,7 @@ namespace Microsoft.AppCenter.Push
         /// </summary>
         public static void Deliver(string title, string message)
         {
-            if (enabled)
+            if (AppCenter.PushEnabled)
             {
                 PushNotificationReceived?.Invoke(null, new PushNotificationReceivedEventArgs { Title = title, Message = message });
             }

@@ -9,14 +9,15 @@ using Xunit;
 namespace VallaRel.Tests
 {
     /// <summary>
-    /// Starts the app as its head does, with a properties file of its own, and types commands,
-    /// returning what was printed meanwhile: alerts, toasts and screens.
+    /// Starts the app as its head does, with a properties file and an AppCenter file of its own,
+    /// and types commands, returning what was printed meanwhile: alerts, toasts and screens.
     /// </summary>
     [Collection("app")]
     public abstract class AppTest : IDisposable
     {
         protected readonly ClubApiFixture api;
         protected readonly string propertiesFile = Path.GetTempFileName();
+        private readonly string appCenterFile = Path.GetTempFileName();
         private readonly StringWriter output = new StringWriter();
         private readonly TextWriter console = System.Console.Out;
         private readonly SynchronizationContext context = SynchronizationContext.Current;
@@ -42,7 +43,7 @@ namespace VallaRel.Tests
         {
             platform?.Dispose();
             output.GetStringBuilder().Clear();
-            platform = MainActivity.Load(propertiesFile);
+            platform = MainActivity.Load(propertiesFile, appCenterFile);
             return output + Run(commands);
         }
 
@@ -62,6 +63,7 @@ namespace VallaRel.Tests
             System.Console.SetOut(console);
             SynchronizationContext.SetSynchronizationContext(context);
             File.Delete(propertiesFile);
+            File.Delete(appCenterFile);
         }
     }
 }

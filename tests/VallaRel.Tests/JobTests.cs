@@ -152,10 +152,12 @@ namespace VallaRel.Tests
             string screen = Start("menu 6", "set entryUsername anna", "set entryPassword topspin", "set entryPasswordVerify topspin", "click buttonTest");
             Assert.Contains("! Zugangsdaten: Die Zugangsdaten sind gültig! [OK]", screen);
 
-            Assert.Contains("~ Einstellungen: Die Einstellungen wurden gespeichert.", Run("click buttonSave"));
+            Assert.Contains("~ Einstellungen: Die Einstellungen wurden gespeichert.", Run("switch switchPushNotification off", "click buttonSave"));
 
             screen = Start("menu 6");
             Assert.Contains("entryUsername: anna\nentryPassword: *******\nentryPasswordVerify: *******", screen.Replace("\r", ""));
+            Assert.Contains("switchPushNotification: Push Benachrichtigungen aktivieren off", screen);
+            Assert.StartsWith("=== Einstellungen ===", Run("push Ticker|"));
         }
 
         [Fact]
