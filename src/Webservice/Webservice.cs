@@ -40,7 +40,7 @@ namespace VallaRel.Webservice
             requestParameter.Add("username", username);
             requestParameter.Add("password", password);
 
-            var restResponse = await SendAsync("GET", "user-check", requestParameter);
+            var restResponse = await SendAsync("POST", "user-check", null, requestParameter);
             
             return new TestCredentialsResponse(restResponse.StatusCode, restResponse.StatusText);
         }
@@ -122,7 +122,7 @@ namespace VallaRel.Webservice
             requestParameter.Add("username", AccountUtilities.GetAccountUsername());
             requestParameter.Add("password", AccountUtilities.GetAccountPassword());
 
-            var restResponse = await SendAsync("GET", "community", requestParameter);
+            var restResponse = await SendAsync("POST", "community", null, requestParameter);
 
             if (restResponse.IsSuccessStatusCode())
             {
@@ -202,14 +202,14 @@ namespace VallaRel.Webservice
                 var requestResponseMessage = await httpClient.SendAsync(httpRequest);
                 var content = requestResponseMessage.Content;
 
-                if (content.Headers.ContentType?.MediaType != CONTENT_TYPE_JSON)
-                {
-                    return new BaseRestResponse(requestResponseMessage.StatusCode, requestResponseMessage.ReasonPhrase, null);
-                }
-
                 if (requestResponseMessage.StatusCode == HttpStatusCode.Unauthorized)
                 {
                     throw new NotAuthorizedException();
+                }
+
+                if (content.Headers.ContentType?.MediaType != CONTENT_TYPE_JSON)
+                {
+                    return new BaseRestResponse(requestResponseMessage.StatusCode, requestResponseMessage.ReasonPhrase, null);
                 }
 
                 var responseContent = await content.ReadAsStringAsync().ConfigureAwait(false);

@@ -62,8 +62,11 @@ namespace ClubApi
                 return Results.Json(new JsonObject { ["error"] = message }, statusCode: status);
             }
 
-            api.MapGet("user-check", (string username, string password) =>
-                IsMember(username, password) ? Results.Json(new JsonObject { ["user"] = User(username) }) : Error(401, "wrong username or password"));
+            api.MapPost("user-check", async (HttpRequest request) =>
+            {
+                IFormCollection form = await request.ReadFormAsync();
+                return IsMember(form["username"], form["password"]) ? Results.Json(new JsonObject { ["user"] = User(form["username"]) }) : Error(401, "wrong username or password");
+            });
 
             api.MapGet("news", (int? offset, int? limit) => Results.Json(new JsonObject { ["news"] = Newest("news", "publishedAt", offset, limit) }));
 
@@ -87,9 +90,10 @@ namespace ClubApi
 
             api.MapGet("team/{id:int}", (int id) => Teams().FirstOrDefault(team => (int)team["id"] == id) is JsonNode team ? Results.Json(team.DeepClone()) : Error(404, "unknown team"));
 
-            api.MapGet("community", (string username, string password) =>
+            api.MapPost("community", async (HttpRequest request) =>
             {
-                if (!IsMember(username, password))
+                IFormCollection form = await request.ReadFormAsync();
+                if (!IsMember(form["username"], form["password"]))
                 {
                     return Error(401, "wrong username or password");
                 }
