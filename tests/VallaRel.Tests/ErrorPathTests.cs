@@ -37,6 +37,7 @@ namespace VallaRel.Tests
             {
                 Assert.Contains("! News: Die Liste der Neuigkeiten konnte leider nicht geladen werden! Bitte prüfe deine Internetverbindung. [OK]", Start());
                 Assert.Contains("Bitte prüfe deine Internetverbindung!", Run("menu 2"));
+                Assert.Contains("PickerMatch: Keine Begegnung", Run("menu 5", "tab 2"));
             }
             finally
             {

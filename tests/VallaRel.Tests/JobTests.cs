@@ -1,6 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using ConsolePlatform;
+using Newtonsoft.Json;
+using VallaRel.View.Page;
+using VallaRel.Webservice.Model;
 using Xamarin.Forms;
 using Xunit;
 
@@ -119,6 +124,10 @@ namespace VallaRel.Tests
             Assert.Equal(Color.Green, labels.Single(label => label.Text == "+12").TextColor);
             Assert.Equal(Color.Red, labels.Single(label => label.Text == "-3").TextColor);
             Assert.Equal(Color.Black, labels.Single(label => label.Text == "0").TextColor);
+
+            var updateGrid = typeof(CommunityPage).GetMethod("UpdateGrid", BindingFlags.NonPublic | BindingFlags.Instance);
+            updateGrid.Invoke(CurrentPage, new object[] { JsonConvert.DeserializeObject<List<CommunityItem>>("[{\"name\":\"Neu\",\"diff\":\"\"}]") });
+            Assert.Equal(Color.Black, Screen.Elements(CurrentPage).OfType<Label>().Single(label => label.Text == "").TextColor);
         }
 
         [Fact]

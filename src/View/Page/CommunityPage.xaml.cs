@@ -45,13 +45,12 @@ namespace VallaRel.View.Page
                 CommunityItem item = list[i];
 
                 Color color = Color.Black;
-                // Substring(0, 1) requires Difference to be non-empty. A value without a leading
-                // sign, such as "0", stays black.
-                if (item.Difference.Substring(0, 1) == "+")
+                // A value without a leading sign, such as "0" or an empty one, stays black.
+                if (item.Difference.StartsWith("+"))
                 {
                     color = Color.Green;
                 }
-                else if (item.Difference.Substring(0, 1) == "-")
+                else if (item.Difference.StartsWith("-"))
                 {
                     color = Color.Red;
                 }

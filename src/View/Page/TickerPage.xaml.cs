@@ -133,16 +133,22 @@ namespace VallaRel.View.Page
             matchesCollection.Clear();
             matchesCollection.Add(dummyMatch);
 
-            MatchesResponse response = await Webservice.Webservice.GetInstance().GetMatches();
-
-            // On a failed response the picker still holds the placeholder, so posting without a
-            // match stays possible.
-            if (response.IsSuccessStatusCode())
+            // On a failed response or a connection problem the picker still holds the placeholder,
+            // so posting without a match stays possible.
+            try
             {
-                foreach (var match in response.Matches)
+                MatchesResponse response = await Webservice.Webservice.GetInstance().GetMatches();
+
+                if (response.IsSuccessStatusCode())
                 {
-                    matchesCollection.Add(match);
+                    foreach (var match in response.Matches)
+                    {
+                        matchesCollection.Add(match);
+                    }
                 }
+            }
+            catch (ApiException)
+            {
             }
 
             // Selection is reset to the placeholder on every reload, so an earlier choice is
