@@ -56,6 +56,7 @@ namespace VallaRel.View.Page
 
             //Clear the data grid
             StandingsDataGrid.Children.Clear();
+            StandingsDataGrid.RowDefinitions.Clear();
 
             //Add the standings to the grid
             for (var i = 0; i < team.Standings.Count; i++) {
@@ -93,6 +94,7 @@ namespace VallaRel.View.Page
 
             //Clear the data grid
             GamesDataGrid.Children.Clear();
+            GamesDataGrid.RowDefinitions.Clear();
 
             //Add the games to the grid
             for (var i = 0; i < team.Games.Count; i++)
