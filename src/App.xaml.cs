@@ -48,7 +48,6 @@ namespace VallaRel
 
         private static void Push_PushNotificationReceived(object sender, PushNotificationReceivedEventArgs e)
         {
-            var title = e.Title;
             var message = e.Message;
 
             if (string.IsNullOrEmpty(message))

@@ -132,7 +132,7 @@ namespace VallaRel.View.Page
                     await DisplayAlert("News", "Die Liste der Neuigkeiten konnte leider nicht geladen werden!", "OK");
                 }
             }
-            catch (ApiException e)
+            catch (ApiException)
             {
                 await DisplayAlert("News", "Die Liste der Neuigkeiten konnte leider nicht geladen werden! Bitte prüfe deine Internetverbindung.", "OK");
             }
