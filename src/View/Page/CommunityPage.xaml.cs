@@ -33,7 +33,7 @@ namespace VallaRel.View.Page
         private void UpdateGrid(List<CommunityItem> list)
         {
             // Matches the header labels, which use FontSize="Small".
-            double FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label));
+            double fontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label));
 
             // Rows are cleared too, not just children, so a shorter list does not leave empty
             // star-sized rows from the previous load.
@@ -58,10 +58,10 @@ namespace VallaRel.View.Page
                 // Star height splits the scroll view's space evenly among the rows.
                 this.DataGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Star) });
 
-                this.DataGrid.Children.Add(new Label { Text = item.Name, FontSize = FontSize }, 0, i);
-                this.DataGrid.Children.Add(new Label { Text = item.TTRNew.ToString(), FontSize = FontSize }, 1, i);
-                this.DataGrid.Children.Add(new Label { Text = item.TTROld.ToString(), FontSize = FontSize }, 2, i);
-                this.DataGrid.Children.Add(new Label { Text = item.Difference, FontSize = FontSize, TextColor = color }, 3, i);
+                this.DataGrid.Children.Add(new Label { Text = item.Name, FontSize = fontSize }, 0, i);
+                this.DataGrid.Children.Add(new Label { Text = item.TTRNew.ToString(), FontSize = fontSize }, 1, i);
+                this.DataGrid.Children.Add(new Label { Text = item.TTROld.ToString(), FontSize = fontSize }, 2, i);
+                this.DataGrid.Children.Add(new Label { Text = item.Difference, FontSize = fontSize, TextColor = color }, 3, i);
             }
         }
 

@@ -31,8 +31,8 @@ namespace VallaRel.View.Page {
 
         protected void ArticleWebView_Navigating(object sender, WebNavigatingEventArgs e) {
             // Lower-casing is only for the scheme test; the unchanged URL is what gets opened.
-            string trimmedUrl = e.Url.ToLower();
-            if(trimmedUrl.StartsWith("http://") || trimmedUrl.StartsWith("https://")) {
+            string url = e.Url.ToLower();
+            if(url.StartsWith("http://") || url.StartsWith("https://")) {
                 Device.OpenUri(new Uri(e.Url));
                 // Cancelling keeps the WebView from loading the page itself. Other schemes are not
                 // cancelled, so the loading of the HTML source goes ahead.
