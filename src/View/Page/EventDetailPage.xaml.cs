@@ -46,9 +46,7 @@ namespace VallaRel.View.Page
         #region Private Methods
         private void SetHtmlSource(string content)
         {
-            HtmlWebViewSource _htmlSource = new HtmlWebViewSource();
-            _htmlSource.Html = content;
-            ArticleWebView.Source = _htmlSource;
+            ArticleWebView.Source = new HtmlWebViewSource { Html = content };
         }
         #endregion
     }
