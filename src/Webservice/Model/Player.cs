@@ -5,8 +5,7 @@ using VallaRel.Utilities;
 namespace VallaRel.Webservice.Model
 {
     /// <summary>
-    /// The class is Player even though the file is NewsPlayer. QTTR and DeutschlandRang are
-    /// nullable because a player may have no rating or rank.
+    /// QTTR and DeutschlandRang are nullable because a player may have no rating or rank.
     /// </summary>
     [JsonObject]
     public class Player
